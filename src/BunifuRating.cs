@@ -70,7 +70,7 @@ namespace Bunifu.UI.WinForms
         {
             filledStar.Image = ImageHelper.ChangeColor(filledStarSource.Image, ForeColor);
             emptyStar.Image = ImageHelper.ChangeColor(emptyStarSource.Image, ForeColor);
-            if (star1.Tag.ToString() == "3")
+            if (ratingValue >= 1)
             {
                 star1.Image = filledStar.Image;
             }
@@ -79,7 +79,7 @@ namespace Bunifu.UI.WinForms
                 star1.Image = emptyStar.Image;
             }
 
-            if (star2.Tag.ToString() == "1")
+            if (ratingValue >= 2)
             {
                 star2.Image = filledStar.Image;
             }
@@ -88,7 +88,7 @@ namespace Bunifu.UI.WinForms
                 star2.Image = emptyStar.Image;
             }
 
-            if (star3.Tag.ToString() == "2")
+            if (ratingValue >= 3)
             {
                 star3.Image = filledStar.Image;
             }
@@ -97,7 +97,7 @@ namespace Bunifu.UI.WinForms
                 star3.Image = emptyStar.Image;
             }
 
-            if (star4.Tag.ToString() == "5")
+            if (ratingValue >= 4)
             {
                 star4.Image = filledStar.Image;
             }
@@ -106,7 +106,7 @@ namespace Bunifu.UI.WinForms
                 star4.Image = emptyStar.Image;
             }
 
-            if (star5.Tag.ToString() == "4")
+            if (ratingValue >= 5)
             {
                 star5.Image = filledStar.Image;
             }
@@ -118,14 +118,14 @@ namespace Bunifu.UI.WinForms
 
         /// <summary>
         /// Setting the value redraws the stars and raises onValueChanged even when the value is
-        /// unchanged. Only 0 to 5 change the images, and other values leave them as they were.
+        /// unchanged. Values outside 0 to 5 throw and change nothing.
         /// </summary>
         public int Value
         {
             get => ratingValue;
             set
             {
-                if (value < 0 && value > 5)
+                if (value < 0 || value > 5)
                 {
                     throw new Exception("Maximum rating can only be 5.");
                 }
@@ -302,7 +302,7 @@ namespace Bunifu.UI.WinForms
             star1.SizeMode = PictureBoxSizeMode.Zoom;
             star1.TabIndex = 0;
             star1.TabStop = false;
-            star1.Tag = "3";
+            star1.Tag = "1";
             star1.Click += new EventHandler(OnStarClick);
             star2.BackColor = Color.Transparent;
             star2.Cursor = Cursors.Hand;
@@ -313,7 +313,7 @@ namespace Bunifu.UI.WinForms
             star2.SizeMode = PictureBoxSizeMode.Zoom;
             star2.TabIndex = 1;
             star2.TabStop = false;
-            star2.Tag = "1";
+            star2.Tag = "2";
             star2.Click += new EventHandler(OnStarClick);
             star3.BackColor = Color.Transparent;
             star3.Cursor = Cursors.Hand;
@@ -324,7 +324,7 @@ namespace Bunifu.UI.WinForms
             star3.SizeMode = PictureBoxSizeMode.Zoom;
             star3.TabIndex = 2;
             star3.TabStop = false;
-            star3.Tag = "2";
+            star3.Tag = "3";
             star3.Click += new EventHandler(OnStarClick);
             star4.BackColor = Color.Transparent;
             star4.Cursor = Cursors.Hand;
@@ -335,7 +335,7 @@ namespace Bunifu.UI.WinForms
             star4.SizeMode = PictureBoxSizeMode.Zoom;
             star4.TabIndex = 3;
             star4.TabStop = false;
-            star4.Tag = "5";
+            star4.Tag = "4";
             star4.Click += new EventHandler(OnStarClick);
             star5.BackColor = Color.Transparent;
             star5.Cursor = Cursors.Hand;
@@ -346,7 +346,7 @@ namespace Bunifu.UI.WinForms
             star5.SizeMode = PictureBoxSizeMode.Zoom;
             star5.TabIndex = 4;
             star5.TabStop = false;
-            star5.Tag = "4";
+            star5.Tag = "5";
             star5.Click += new EventHandler(OnStarClick);
             emptyStar.Cursor = Cursors.Hand;
             emptyStar.Image = (Image)resources.GetObject("H9paHZMg2m.Image");
