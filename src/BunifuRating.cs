@@ -47,7 +47,7 @@ namespace Bunifu.UI.WinForms
         /// the four spaces. With 316 x 50, (316 - 250) / 4 = 16, so stars start at 0, 66, 132, 198
         /// and 264. A width below five heights gives a negative gap and overlapping stars.
         /// </summary>
-        private void OnRatingResize(object a, EventArgs c)
+        private void OnRatingResize(object sender, EventArgs e)
         {
             int num2 = (Width - Height * 5) / 4;
             int width5 = (star1.Width = (star2.Width = (star3.Width = (star4.Width = (star5.Width = Height)))));
@@ -62,7 +62,7 @@ namespace Bunifu.UI.WinForms
         /// Tinting always starts from the untouched source images, so repeated colour changes do
         /// not compound. Each star then takes the shared tinted image for its state.
         /// </summary>
-        private void OnRatingForeColorChanged(object a, EventArgs c)
+        private void OnRatingForeColorChanged(object sender, EventArgs e)
         {
             filledStar.Image = ImageHelper.ChangeColor(filledStarSource.Image, ForeColor);
             emptyStar.Image = ImageHelper.ChangeColor(emptyStarSource.Image, ForeColor);
@@ -190,16 +190,16 @@ namespace Bunifu.UI.WinForms
         /// object as filledStar.Image. Clicking a filled star sets the rating one below its Tag,
         /// and clicking an empty one sets the rating to its Tag.
         /// </summary>
-        private void OnStarClick(object a, EventArgs c)
+        private void OnStarClick(object sender, EventArgs e)
         {
-            if (((PictureBox)a).Image == filledStar.Image)
+            if (((PictureBox)sender).Image == filledStar.Image)
             {
-                int num = int.Parse(((PictureBox)a).Tag.ToString());
+                int num = int.Parse(((PictureBox)sender).Tag.ToString());
                 ratingValue = num - 1;
             }
             else
             {
-                ratingValue = int.Parse(((PictureBox)a).Tag.ToString());
+                ratingValue = int.Parse(((PictureBox)sender).Tag.ToString());
             }
 
             UpdateStars();
@@ -246,7 +246,7 @@ namespace Bunifu.UI.WinForms
             valueChangedHandler?.Invoke(this, null);
         }
 
-        private void OnRatingLoad(object a, EventArgs c)
+        private void OnRatingLoad(object sender, EventArgs e)
         {
             if (DesignMode)
             {

@@ -100,7 +100,7 @@ namespace Bunifu.UI.WinForms
         /// <summary>
         /// The control's BackColor has to stay Transparent, and any other value throws.
         /// </summary>
-        private void OnSeparatorBackColorChanged(object a, EventArgs c)
+        private void OnSeparatorBackColorChanged(object sender, EventArgs e)
         {
             if (BackColor != Color.Transparent)
             {
@@ -112,7 +112,7 @@ namespace Bunifu.UI.WinForms
         /// This centres the line across the short axis with integer division. With Height 35 and
         /// thickness 1, Top is 17 - 0 = 17.
         /// </summary>
-        private void OnSeparatorResize(object a, EventArgs c)
+        private void OnSeparatorResize(object sender, EventArgs e)
         {
             if (Vertical)
             {
@@ -128,7 +128,7 @@ namespace Bunifu.UI.WinForms
             }
         }
 
-        private void OnSeparatorLoad(object a, EventArgs c)
+        private void OnSeparatorLoad(object sender, EventArgs e)
         {
             if (DesignMode)
             {
