@@ -43,19 +43,19 @@ namespace Bunifu.UI.WinForms
         }
 
         /// <summary>
-        /// Stars are square and sized to the control height, and num2 is the gap repeated across
+        /// Stars are square and sized to the control height, and the gap is repeated across
         /// the four spaces. With 316 x 50, (316 - 250) / 4 = 16, so stars start at 0, 66, 132, 198
         /// and 264. A width below five heights gives a negative gap and overlapping stars.
         /// </summary>
         private void OnRatingResize(object sender, EventArgs e)
         {
-            int num2 = (Width - Height * 5) / 4;
-            int width5 = (star1.Width = (star2.Width = (star3.Width = (star4.Width = (star5.Width = Height)))));
-            int height5 = (star1.Height = (star2.Height = (star3.Height = (star4.Height = (star5.Height = Height)))));
-            star2.Left = star1.Right + num2;
-            star3.Left = star2.Right + num2;
-            star4.Left = star3.Right + num2;
-            star5.Left = star4.Right + num2;
+            int gap = (Width - Height * 5) / 4;
+            star1.Width = star2.Width = star3.Width = star4.Width = star5.Width = Height;
+            star1.Height = star2.Height = star3.Height = star4.Height = star5.Height = Height;
+            star2.Left = star1.Right + gap;
+            star3.Left = star2.Right + gap;
+            star4.Left = star3.Right + gap;
+            star5.Left = star4.Right + gap;
         }
 
         /// <summary>
@@ -194,8 +194,7 @@ namespace Bunifu.UI.WinForms
         {
             if (((PictureBox)sender).Image == filledStar.Image)
             {
-                int num = int.Parse(((PictureBox)sender).Tag.ToString());
-                ratingValue = num - 1;
+                ratingValue = int.Parse(((PictureBox)sender).Tag.ToString()) - 1;
             }
             else
             {
@@ -215,26 +214,26 @@ namespace Bunifu.UI.WinForms
             add
             {
                 EventHandler current = valueChangedHandler;
-                EventHandler eventHandler;
+                EventHandler previous;
                 do
                 {
-                    eventHandler = current;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
-                    current = Interlocked.CompareExchange(ref valueChangedHandler, value2, eventHandler);
+                    previous = current;
+                    EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange(ref valueChangedHandler, combined, previous);
                 }
-                while ((object)current != eventHandler);
+                while ((object)current != previous);
             }
             remove
             {
                 EventHandler current = valueChangedHandler;
-                EventHandler eventHandler;
+                EventHandler previous;
                 do
                 {
-                    eventHandler = current;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler, value);
-                    current = Interlocked.CompareExchange(ref valueChangedHandler, value2, eventHandler);
+                    previous = current;
+                    EventHandler remaining = (EventHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange(ref valueChangedHandler, remaining, previous);
                 }
-                while ((object)current != eventHandler);
+                while ((object)current != previous);
             }
         }
 

@@ -43,8 +43,7 @@ namespace Bunifu.UI.WinForms
                 {
                     vertical = value;
                     int height = line.Height;
-                    int width = line.Width;
-                    line.Height = width;
+                    line.Height = line.Width;
                     line.Width = height;
                     OnResize(new EventArgs());
                 }
